@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Net.Sockets;
@@ -115,11 +116,12 @@ namespace PGUpdaterService.Tests
             string published = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(published);
             new Thread(() => PGWebServicesStandIn.Program.Main(new[] { published })) { IsBackground = true }.Start();
+            Uri url = new Uri(ConfigurationManager.AppSettings["PGWebServicesUrl"]);
             for (int tries = 0; ; tries++)
             {
                 try
                 {
-                    new TcpClient("localhost", 8731).Close();
+                    new TcpClient(url.Host, url.Port).Close();
                     return published;
                 }
                 catch (SocketException) when (tries < 100)
