@@ -33,7 +33,7 @@ namespace PGUpdaterService
             if(!IsLastestVersionLoaded()) //обновляем архив, если нет локальной копии
             {
                 DownloadLastestsVersionZip();
-                if (!IsCheckSumsEquals()) return; //если проверка не прошла, выходим
+                if (!IsLastestVersionLoaded()) return; //если не скачали или проверка не прошла, выходим
             }
 
             UnpackLastestsVersionZip(); //если прога не запущена, а обновление имеется - обновляем
@@ -101,6 +101,7 @@ namespace PGUpdaterService
         private void DownloadLastestsVersionZip()
         {
             byte[] data = GetLastestVersionFiles();
+            if (data == null) return;
             File.WriteAllBytes(GetNameOfInstallFilesZip(), data);
         }
 
