@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
@@ -55,10 +56,14 @@ namespace PGUpdaterService
             Process[] processes = Process.GetProcessesByName(FileName);
             foreach (Process p in processes)
             {
-                if (p.MainModule.FileName.StartsWith(FilePath, StringComparison.InvariantCultureIgnoreCase))
+                try
                 {
-                    isRunning = true;
+                    if (p.MainModule.FileName.StartsWith(FilePath, StringComparison.InvariantCultureIgnoreCase))
+                    {
+                        isRunning = true;
+                    }
                 }
+                catch (Win32Exception) { } //модуль процесса другого сеанса или разрядности не читается – это не наша копия
             }
 
             return isRunning;
