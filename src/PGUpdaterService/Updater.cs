@@ -119,8 +119,7 @@ namespace PGUpdaterService
 
         private string GetLastestsVersionDirectory()
         {
-            string dir = UpdaterFSHelper.LastestsVersionsFilesDirectory + "\\" + _cvi.VersionName;
-            return dir;
+            return UpdaterFSHelper.LastestsVersionsFilesDirectory + "\\" + _cvi.VersionName;
         }
 
         private bool IsCheckSumsEquals()
@@ -189,8 +188,7 @@ namespace PGUpdaterService
             long time = GetServerTime();
             string hash = SecurityHelper.GetComapyNameHash(_cvi.VersionName, time);
 
-            string check_sum = _pg.GetCurrentVersionFilesCheckSum(hash);
-            return check_sum;
+            return _pg.GetCurrentVersionFilesCheckSum(hash);
         }
 
         private int GetServerTime()
