@@ -25,12 +25,12 @@ namespace PGUpdaterService
                         {
                             DirectoryInfo di = new DirectoryInfo(path + "\\PG Updater");
                             DirectoryInfo[] updaterDirectories = di.GetDirectories("*", SearchOption.AllDirectories);
-                            DirectoryInfo foundestUpdater = (from d in updaterDirectories orderby d.LastWriteTimeUtc descending select d).FirstOrDefault();
-                            if (foundestUpdater == null) continue;
+                            DirectoryInfo lastUpdatedDirectory = (from d in updaterDirectories orderby d.LastWriteTimeUtc descending select d).FirstOrDefault();
+                            if (lastUpdatedDirectory == null) continue;
 
-                            if (foundestUpdater.LastWriteTime > maxDirDate)
+                            if (lastUpdatedDirectory.LastWriteTime > maxDirDate)
                             {
-                                maxDirDate = foundestUpdater.LastWriteTime;
+                                maxDirDate = lastUpdatedDirectory.LastWriteTime;
                                 maxDir = path + "\\PG Updater";
                             }
                         }
