@@ -20,7 +20,7 @@ namespace PGUpdaterService
                     path = Microsoft.Win32.Registry.GetValue(path, "AppData", null) as string;
 
                     if(path != null) {
-                        //Получение самого последнего обновлённого сабдиректора от % AppData % \ PG Updater
+                        //Получение самого последнего обновлённого сабдиректора от %AppData%\PG Updater
                         if (Directory.Exists(path + "\\PG Updater"))
                         {
                             DirectoryInfo di = new DirectoryInfo(path + "\\PG Updater");
