@@ -46,7 +46,7 @@ namespace PGUpdaterService
 
         private bool ProgramIsRunning(String FullPath)
         {
-            String FilePath = Path.GetDirectoryName(FullPath);
+            String FileDirectory = Path.GetDirectoryName(FullPath);
             String FileName = Path.GetFileNameWithoutExtension(FullPath).ToLower();
 
             bool isRunning = false;
@@ -58,7 +58,7 @@ namespace PGUpdaterService
             {
                 try
                 {
-                    if (p.MainModule.FileName.StartsWith(FilePath, StringComparison.InvariantCultureIgnoreCase))
+                    if (p.MainModule.FileName.StartsWith(FileDirectory, StringComparison.InvariantCultureIgnoreCase))
                     {
                         isRunning = true;
                     }
